@@ -1,0 +1,94 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BotFriend : MonoBehaviour
+{	
+	public GameObject HeroName;
+	public GameObject character;
+	public float Speed;
+	public float dmg;
+	public float AtkSpeed;
+	private GameObject systemgame;
+	private GameObject enemy;
+	private float timerMove;
+	private float timerMoveDist;
+	private int Move;
+	private float timerJump;
+	private bool jumped;
+	private float timerAtk;
+	public GameObject w_arrow;
+		
+	public void Start()
+	{
+		HeroName.transform.parent = null;
+		timerJump = Random.Range(0,25);
+	}
+	
+	public void Update()
+	{
+		HeroName.transform.position = transform.position + new Vector3(0, 5, 0);
+		enemy = (systemgame.GetComponent(typeof(SystemGame)) as SystemGame).FirstGo;
+		float tenX;
+		if (enemy)tenX = enemy.transform.position.x; else tenX = -999;
+		timerMove -=  Time.deltaTime;
+		timerMoveDist -=  Time.deltaTime;
+		if (timerMove < 0){
+			timerMove = Random.Range(0,4.5f);
+			Move =  Random.Range(-1,2);
+			timerMoveDist = Random.Range(0.05f,2); 
+		}
+		if (timerMoveDist < 0){
+			Move = 0;
+		}
+		timerJump -=  Time.deltaTime;
+		if (timerJump < 0){
+			if (!jumped){Vector3 jumpPos = transform.position; jumpPos.y = 0.1f; transform.position = jumpPos;
+			(GetComponent(typeof(Rigidbody)) as Rigidbody).velocity = (GetComponent(typeof(Rigidbody)) as Rigidbody).velocity * 0;
+			(GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = true;
+			(GetComponent(typeof(Rigidbody)) as Rigidbody).AddForce(transform.TransformDirection(Vector3.up)*12, ForceMode.Impulse);
+			jumped = true;}
+			timerJump = Random.Range(0, 30);
+		}
+		if (transform.position.y < 0){
+			jumped = false;
+			Vector3 groundPos = transform.position;
+			groundPos.y = 0;
+			transform.position = groundPos;
+			(GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = false;
+			(GetComponent(typeof(Rigidbody)) as Rigidbody).velocity = (GetComponent(typeof(Rigidbody)) as Rigidbody).velocity * 0;
+		}
+		timerAtk +=  Time.deltaTime;
+		if (timerAtk > AtkSpeed && enemy!=null && enemy.name!="dead"){
+			float veleenemy = transform.position.x - tenX; 
+			Vector3 atkScale = transform.localScale;
+			atkScale.x = -1;
+			transform.localScale = atkScale;
+			GameObject button1 = GameObject.Instantiate(w_arrow, transform.position+new Vector3(0,1.2f,0), w_arrow.transform.rotation);
+            GameObject.Destroy(button1.gameObject, 8);
+			button1.transform.localScale = new Vector3(1,1,1);
+			float forcearrow = Random.Range(0.6f,1);
+			float disterror = transform.position.x - tenX;
+			float veleimp = 21*forcearrow;
+			float angle = 175-disterror*0.27f-((50-forcearrow*50))+Random.Range(-5,15);
+			Vector3 arrowAngles = button1.transform.eulerAngles;
+			arrowAngles.z = angle;
+			button1.transform.eulerAngles = arrowAngles;
+			float added = dmg/21*veleimp;
+			if (added<0)added*=-1;
+			(button1.GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = true;
+			button1.AddComponent(typeof(Arrow));
+			button1.BroadcastMessage("SetDmg",added);
+            GameObject.Find("arrow_fly").GetComponent<AudioSource>().Play();
+			(button1.GetComponent(typeof(Rigidbody)) as Rigidbody).AddForce(button1.transform.TransformDirection(Vector3.right) * veleimp, ForceMode.Impulse);
+			timerAtk = 0 + Random.Range(-0.5f,0.5f);}
+			
+			
+		if (transform.position.x-tenX < 10){Move = 1; timerMoveDist = Random.Range(0.5f, 2);}
+		if (transform.position.x-tenX > 65){Move = -1; timerMoveDist = Random.Range(0.5f, 2);}
+		if (Move!=0) transform.Translate(Vector3.right * Speed * Time.deltaTime * Move);
+		if (Move == 1){ Vector3 rightScale = transform.localScale; rightScale.x = 1; transform.localScale = rightScale;}else{Vector3 leftScale = transform.localScale; leftScale.x = -1; transform.localScale = leftScale;}
+		if (Move == 0) character.GetComponent<Animator>().SetBool("Run", false); else character.GetComponent<Animator>().SetBool("Run", true);
+	}
+	
+	public void Main(){systemgame = GameObject.Find("_GameSystem");}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class OnCharacterWeapon : MonoBehaviour {
+
+	public Sprite[] bows;
+	
+	public virtual void Start () {
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = bows[PlayerPrefs.GetInt("bow")-1];
+	}
+
+	public virtual void Main () {
+	}
+
+}
