@@ -6,7 +6,7 @@ public class OnCharacterWeapon : MonoBehaviour {
 	public Sprite[] bows;
 	
 	public virtual void Start () {
-		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = bows[PlayerPrefs.GetInt("bow")-1];
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = bows[System.Math.Max(PlayerPrefs.GetInt("bow"), 1)-1];
 	}
 
 	public virtual void Main () {

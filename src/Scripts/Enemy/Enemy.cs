@@ -42,6 +42,7 @@ public class Enemy : MonoBehaviour
 		if (!(timer <= 0.5f))
 		{
 			timer = 0;
+			systemgame.BroadcastMessage("CheckFirst", this.gameObject);
 		}
 		if (!(stanned >= 0) && !stopMove)
 		{

@@ -390,7 +390,7 @@ public class Controllers : MonoBehaviour
 		}
 		if (!(this.transform.position.x >= -140))
 		{
-			int y = 38;
+			int y = -140;
 			Vector3 position = this.transform.position;
 			position.x = y;
 			this.transform.position = position;
