@@ -203,7 +203,7 @@ public static class Scenes
 		var s = Add<EnemySprite>(root);
 		s.body = Part(root, "body", ch, 0, 1.5f, new Vector3(1.2f, 2, 1));
 		s.head = Part(root, "head", ch, 0, 3, new Vector3(1, 1, 1));
-		Part(root, "face", s.head, 0.4f, 0, new Vector3(0.4f, 0.6f, 1));
+		Part(root, "face", s.head, 0.9f, 0, new Vector3(0.6f, 0.6f, 1));
 		s.hat = Sprite("hat", s.head, 0, 0.7f);
 		s.weapon = Sprite("weapon", ch, 0.8f, 1.5f);
 		s.hand1 = Sprite("hand1", ch, 0.5f, 1.5f);
