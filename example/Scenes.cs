@@ -21,6 +21,7 @@ public static class Scenes
 	{
 		Engine.levels["Game"] = () => Battle(false);
 		Engine.levels["Tutorial"] = () => Battle(true);
+		// The menu's system object: the walking humans report themselves to "_GameSystem", as in the battle.
 		Engine.levels["MainMenu"] = () => Add<RespMenu>(Obj("_GameSystem", null, -60, 0)).human = EnemyKind(0);
 	}
 
