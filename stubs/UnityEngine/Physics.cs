@@ -79,11 +79,11 @@ namespace UnityEngine
 				if (b.useGravity) b.velocity = b.velocity + new Vector3(0, -9.81f, 0) * Time.deltaTime;
 				b.transform.position = b.transform.position + b.velocity * Time.deltaTime;
 			}
-			var cs = Live<Collider>().Where(c => c.enabled).ToList();
+			var cs = Live<Collider>().Where(c => c.enabled).Select(c => (c, body: Body(c), at: c.transform.position, half: c.Half())).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
-					if ((Body(cs[i]) || Body(cs[j])) && Overlap(cs[i], cs[j])) now.Add((cs[i], cs[j]));
+					if ((cs[i].body || cs[j].body) && Overlap(cs[i].at - cs[j].at, cs[i].half + cs[j].half)) now.Add((cs[i].c, cs[j].c));
 			var entered = now.Where(p => !touching.Contains(p) && !touching.Contains((p.Item2, p.Item1))).ToList();
 			touching = now;
 			foreach (var (a, b) in entered)
@@ -99,11 +99,7 @@ namespace UnityEngine
 			for (var t = c.transform; t; t = t.parent) if (t.GetComponent(typeof(Rigidbody))) return true;
 			return false;
 		}
-		static bool Overlap(Collider a, Collider b)
-		{
-			Vector3 d = a.transform.position - b.transform.position, h = a.Half() + b.Half();
-			return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
-		}
+		static bool Overlap(Vector3 d, Vector3 h) { return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z; }
 
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
