@@ -1,13 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
-[Serializable]
+[System.Serializable]
 public class Enemy : MonoBehaviour
 {
 	private GameObject @character;
@@ -22,16 +15,11 @@ public class Enemy : MonoBehaviour
 	public bool @stopMove;
 	public virtual void Start()
 	{
-		Transform j;
-		j = default(Transform);
-		IEnumerator iterator = UnityRuntimeServices.GetEnumerator(this.transform);
-		while (iterator.MoveNext())
+		foreach (Transform j in this.transform)
 		{
-			j = (Transform) iterator.Current;
 			if (j.name == "Character")
 			{
 				character = j.gameObject;
-				UnityRuntimeServices.Update(iterator, j);
 			}
 		}
 	}
@@ -65,7 +53,7 @@ public class Enemy : MonoBehaviour
 			GameObject.Find("_GameSystem").BroadcastMessage("ReceiveGold", gold);
 			Instantiate(gold_particle, this.transform.position, gold_particle.transform.rotation);
 			this.gameObject.name = "dead";
-			GameObject.Find("enemy_death").GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.921f, 1.081f);
+			GameObject.Find("enemy_death").GetComponent<AudioSource>().pitch = Random.Range(0.921f, 1.081f);
 			GameObject.Find("enemy_death").GetComponent<AudioSource>().Play();
 			Destroy(this);
 		}

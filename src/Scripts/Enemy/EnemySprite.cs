@@ -1,10 +1,6 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
-[Serializable]
+[System.Serializable]
 public class EnemySprite : MonoBehaviour
 {
 	public GameObject @hat;
@@ -26,38 +22,38 @@ public class EnemySprite : MonoBehaviour
 	public virtual void Start()
 	{
 		int l;
-		shield_yes = UnityEngine.Random.Range(0, 2);
-		if (((Array) HatSprite).Length > 0)
+		shield_yes = Random.Range(0, 2);
+		if (HatSprite.Length > 0)
 		{
-			((SpriteRenderer) hat.GetComponent(typeof(SpriteRenderer))).sprite = HatSprite[UnityEngine.Random.Range(0, ((Array) HatSprite).Length)];
+			((SpriteRenderer) hat.GetComponent(typeof(SpriteRenderer))).sprite = HatSprite[Random.Range(0, HatSprite.Length)];
 		}
-		if (((Array) HeadSprite).Length > 0)
+		if (HeadSprite.Length > 0)
 		{
-			((SpriteRenderer) head.GetComponent(typeof(SpriteRenderer))).sprite = HeadSprite[UnityEngine.Random.Range(0, ((Array) HeadSprite).Length)];
+			((SpriteRenderer) head.GetComponent(typeof(SpriteRenderer))).sprite = HeadSprite[Random.Range(0, HeadSprite.Length)];
 		}
-		if (((Array) BodySprite).Length > 0)
+		if (BodySprite.Length > 0)
 		{
-			((SpriteRenderer) body.GetComponent(typeof(SpriteRenderer))).sprite = BodySprite[UnityEngine.Random.Range(0, ((Array) BodySprite).Length)];
+			((SpriteRenderer) body.GetComponent(typeof(SpriteRenderer))).sprite = BodySprite[Random.Range(0, BodySprite.Length)];
 		}
-		if (((Array) WeaponSprite).Length > 0)
+		if (WeaponSprite.Length > 0)
 		{
-			((SpriteRenderer) weapon.GetComponent(typeof(SpriteRenderer))).sprite = WeaponSprite[UnityEngine.Random.Range(0, ((Array) WeaponSprite).Length)];
+			((SpriteRenderer) weapon.GetComponent(typeof(SpriteRenderer))).sprite = WeaponSprite[Random.Range(0, WeaponSprite.Length)];
 		}
-		if (((Array) HandSprite).Length > 0)
+		if (HandSprite.Length > 0)
 		{
-			l = UnityEngine.Random.Range(0, ((Array) HandSprite).Length);
+			l = Random.Range(0, HandSprite.Length);
 			((SpriteRenderer) hand1.GetComponent(typeof(SpriteRenderer))).sprite = HandSprite[l];
 			((SpriteRenderer) hand2.GetComponent(typeof(SpriteRenderer))).sprite = HandSprite[l];
 		}
-		if (((Array) FootSprite).Length > 0)
+		if (FootSprite.Length > 0)
 		{
-			l = UnityEngine.Random.Range(0, ((Array) FootSprite).Length);
+			l = Random.Range(0, FootSprite.Length);
 			((SpriteRenderer) foot1.GetComponent(typeof(SpriteRenderer))).sprite = FootSprite[l];
 			((SpriteRenderer) foot2.GetComponent(typeof(SpriteRenderer))).sprite = FootSprite[l];
 		}
 		if (shield_yes == 1)
 		{
-			GameObject shield = (GameObject) Instantiate(Shields[UnityEngine.Random.Range(0, ((Array) Shields).Length)], weapon.transform.position, weapon.transform.rotation);
+			GameObject shield = (GameObject) Instantiate(Shields[Random.Range(0, Shields.Length)], weapon.transform.position, weapon.transform.rotation);
 			shield.transform.parent = weapon.transform.parent.transform;
 			Destroy(weapon.gameObject);
 		}

@@ -1,11 +1,6 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
-[Serializable]
+[System.Serializable]
 public class Controllers : MonoBehaviour
 {
 	public bool @bot;
@@ -42,7 +37,7 @@ public class Controllers : MonoBehaviour
 	public virtual void SetItems()
 	{
 		int @i;
-		i = UnityEngine.PlayerPrefs.GetInt("bow");
+		i = PlayerPrefs.GetInt("bow");
 		if (i == 0 || i == 1)
 		{
 			dmg = 30;
@@ -83,7 +78,7 @@ public class Controllers : MonoBehaviour
 		{
 			dmg = 72;
 		}
-		i = UnityEngine.PlayerPrefs.GetInt("arrow");
+		i = PlayerPrefs.GetInt("arrow");
 		if (i == 0 || i == 1)
 		{
 			AtkSpeed = 1;
@@ -132,9 +127,9 @@ public class Controllers : MonoBehaviour
 	public virtual void Start()
 	{
 		HeroName.transform.parent = (Transform) null;
-		((RectTransform) GameObject.Find("JoystickLeft").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(UnityEngine.Screen.width * 0.4f, (float) Screen.height);
-		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(UnityEngine.Screen.width * 0.6f, (float) Screen.height);
-		float x = -UnityEngine.Screen.width * 0.6f;
+		((RectTransform) GameObject.Find("JoystickLeft").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.4f, (float) Screen.height);
+		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.6f, (float) Screen.height);
+		float x = -Screen.width * 0.6f;
 		Vector2 anchoredPosition = ((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).anchoredPosition;
 		anchoredPosition.x = x;
 		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).anchoredPosition = anchoredPosition;
