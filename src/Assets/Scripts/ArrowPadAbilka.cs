@@ -6,11 +6,11 @@ public class ArrowPadAbilka : MonoBehaviour
 
 	public void Start()
 	{
-        Destroy(gameObject, (float)1);
+        Destroy(gameObject, 1);
 	}
 	
 	public void Update() {		
-        transform.Translate(Vector3.up * Time.deltaTime * (float)5);       
+        transform.Translate(Vector3.up * Time.deltaTime * 5);       
         Color color = (GetComponent(typeof(TextMesh)) as TextMesh).color;
         color.a = color.a - Time.deltaTime;
         (GetComponent(typeof(TextMesh)) as TextMesh).color = color;

@@ -53,7 +53,7 @@ public class EnemySprite : MonoBehaviour
 		}
 		if (shield_yes == 1)
 		{
-			GameObject shield = (GameObject) Instantiate(Shields[Random.Range(0, Shields.Length)], weapon.transform.position, weapon.transform.rotation);
+			GameObject shield = Instantiate(Shields[Random.Range(0, Shields.Length)], weapon.transform.position, weapon.transform.rotation);
 			shield.transform.parent = weapon.transform.parent.transform;
 			Destroy(weapon.gameObject);
 		}

@@ -126,14 +126,14 @@ public class Controllers : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		HeroName.transform.parent = (Transform) null;
-		((RectTransform) GameObject.Find("JoystickLeft").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.4f, (float) Screen.height);
-		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.6f, (float) Screen.height);
+		HeroName.transform.parent = null;
+		((RectTransform) GameObject.Find("JoystickLeft").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.4f, Screen.height);
+		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(Screen.width * 0.6f, Screen.height);
 		float x = -Screen.width * 0.6f;
 		Vector2 anchoredPosition = ((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).anchoredPosition;
 		anchoredPosition.x = x;
 		((RectTransform) GameObject.Find("JoystickRight").GetComponent(typeof(RectTransform))).anchoredPosition = anchoredPosition;
-		LerpHeight = (float) Screen.height / 2.7f;
+		LerpHeight = Screen.height / 2.7f;
 	}
 	public virtual void Update()
 	{
@@ -152,9 +152,9 @@ public class Controllers : MonoBehaviour
 		}
 		if (!buttonPressed)
 		{
-			if ((float) CnControls.CnInputManager.GetAxis("Horizontal") != 0)
+			if (CnControls.CnInputManager.GetAxis("Horizontal") != 0)
 			{
-				xImp = (float) CnControls.CnInputManager.GetAxis("Horizontal");
+				xImp = CnControls.CnInputManager.GetAxis("Horizontal");
 				int scaleX = 1;
 				Vector3 localScale = head.transform.localScale;
 				localScale.x = scaleX;
@@ -215,14 +215,14 @@ public class Controllers : MonoBehaviour
 			yImp2 = 0;
 			if (!stopAttack)
 			{
-				if ((float) CnControls.CnInputManager.GetAxis("Horizontal2") != 0)
+				if (CnControls.CnInputManager.GetAxis("Horizontal2") != 0)
 				{
-					xImp2 = (float) CnControls.CnInputManager.GetAxis("Horizontal2");
+					xImp2 = CnControls.CnInputManager.GetAxis("Horizontal2");
 					ax2 = 1;
 				}
-				if ((float) CnControls.CnInputManager.GetAxis("Vertical2") != 0)
+				if (CnControls.CnInputManager.GetAxis("Vertical2") != 0)
 				{
-					yImp2 = (float) CnControls.CnInputManager.GetAxis("Vertical2");
+					yImp2 = CnControls.CnInputManager.GetAxis("Vertical2");
 					ax2 = 1;
 				}
 			}
@@ -230,7 +230,7 @@ public class Controllers : MonoBehaviour
 			{
 				if (Joy2One == 0 && !(timerAtkSpd <= AtkSpeed))
 				{
-					GameObject newArrow = (GameObject) GameObject.Instantiate(w_arrow, hands.transform.position, hands.transform.rotation);
+					GameObject newArrow = GameObject.Instantiate(w_arrow, hands.transform.position, hands.transform.rotation);
 					newArrow.transform.parent = hands.transform;
 					cur_ar = newArrow;
 					int arrowX = 1;
@@ -312,7 +312,7 @@ public class Controllers : MonoBehaviour
 				if (cur_ar)
 				{
 					GameObject.Find("arrow_fly").GetComponent<AudioSource>().Play();
-					cur_ar.transform.parent = (Transform) null;
+					cur_ar.transform.parent = null;
 					if (!(xImp >= 0))
 					{
 						cur_power *= -1;
