@@ -51,8 +51,6 @@ GetComponent<AudioSource>().Play();
 btn.AddComponent(typeof(ButtonClickEffect));
 
 
-GameObject ins = null;
-
 if (btn.name == "b_ability") GameObject.Find("Ability").BroadcastMessage("StartAbility");
 if (btn.name == "b_pause") {
     var pos = GameObject.Find("GUI_Buttons").transform.localPosition;
@@ -72,17 +70,17 @@ if (btn.name == "b_menu") Application.LoadLevel("MainMenu");
 
 if (btn.name == "b_hunter" && gold >= 100) {
 ReceiveGold(-100);
-ins = Instantiate(hunter, new Vector3(41, 0, 0), hunter.transform.rotation);
+Instantiate(hunter, new Vector3(41, 0, 0), hunter.transform.rotation);
 }
 
 if (btn.name == "b_guard" && gold >= 150) {
 ReceiveGold(-150);
-ins = Instantiate(guard, new Vector3(Random.Range(38.1f, 45.1f), 13, 0), guard.transform.rotation);
+Instantiate(guard, new Vector3(Random.Range(38.1f, 45.1f), 13, 0), guard.transform.rotation);
 }
 
 if (btn.name == "b_cannon" && gold >= 250) {
 ReceiveGold(-250);
-ins = Instantiate(cannon, new Vector3(Random.Range(34.1f, 39.1f), 11, 0), cannon.transform.rotation);
+Instantiate(cannon, new Vector3(Random.Range(34.1f, 39.1f), 11, 0), cannon.transform.rotation);
 }
 
 if (btn.name == "b_camera") Camera.main.BroadcastMessage("SetZoom");

@@ -53,7 +53,6 @@ if (timerAtk > AtkSpeed)
 {
 
 
-    float dist = transform.position.x - pos;
 		Vector3 scale = transform.localScale;
 		scale.x = -1;
 		transform.localScale = scale;

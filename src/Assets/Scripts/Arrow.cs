@@ -47,11 +47,9 @@ public class Arrow : MonoBehaviour
         transform.parent = other.gameObject.transform;
         if (other.tag=="Enemy" && hitted==0){
         hitted = 1;
-        float Dmgs  = 30;
+        float Dmgs = dmg*0.3f;
         int IndexDmg = 0;
-        GameObject who = null;
-        Dmgs = dmg*0.3f;
-        who = other.transform.parent.transform.parent.gameObject;
+        GameObject who = other.transform.parent.transform.parent.gameObject;
         if (other.name == "face"){
             who = other.transform.parent.transform.parent.transform.parent.gameObject;
             Dmgs = dmg;

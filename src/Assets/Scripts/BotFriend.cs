@@ -59,7 +59,6 @@ public class BotFriend : MonoBehaviour
 		}
 		timerAtk +=  Time.deltaTime;
 		if (timerAtk > AtkSpeed && enemy!=null && enemy.name!="dead"){
-			float veleenemy = transform.position.x - tenX; 
 			Vector3 atkScale = transform.localScale;
 			atkScale.x = -1;
 			transform.localScale = atkScale;

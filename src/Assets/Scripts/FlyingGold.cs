@@ -29,7 +29,7 @@ public class FlyingGold : MonoBehaviour {
 	}
 	
 	public virtual void Hitted (float dmg) {
-		GameObject p = Instantiate(gold_effect, transform.position, gold_effect.transform.rotation);
+		Instantiate(gold_effect, transform.position, gold_effect.transform.rotation);
 		Destroy(main.gameObject);
 		PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold")+gold);
 

@@ -35,11 +35,9 @@ public class OnCannonBall : MonoBehaviour {
 
 	public virtual void OnTriggerEnter (Collider other) {
 		if(other.tag=="Enemy" && other.name!="face" && other.name!="head"){
-			float dm = 30;
+			float dm = dmg;
 			int bonus_crit = 0;
-			GameObject obj = null;
-			dm = dmg;
-			obj = other.transform.parent.transform.parent.gameObject;
+			GameObject obj = other.transform.parent.transform.parent.gameObject;
 			if(other.name=="Target3") { obj = other.transform.parent.transform.parent.transform.parent.gameObject; dm = dmg; bonus_crit = 1; }
 
 			obj.BroadcastMessage("Hitted", Mathf.Ceil(dm));
