@@ -137,7 +137,6 @@ public class Controllers : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool @isTrue = true;
 		HeroName.transform.position = this.transform.position + new Vector3(-2, 7, 0);
 		timerAtkSpd += Time.deltaTime;
 		if (Input.GetMouseButtonDown(0))
@@ -155,9 +154,8 @@ public class Controllers : MonoBehaviour
 			if (CnControls.CnInputManager.GetAxis("Horizontal") != 0)
 			{
 				xImp = CnControls.CnInputManager.GetAxis("Horizontal");
-				int scaleX = 1;
 				Vector3 localScale = head.transform.localScale;
-				localScale.x = scaleX;
+				localScale.x = 1;
 				head.transform.localScale = localScale;
 				character.GetComponent<Animator>().SetBool("Run", true);
 			}
@@ -166,7 +164,7 @@ public class Controllers : MonoBehaviour
 				character.GetComponent<Animator>().SetBool("Run", false);
 				xImp *= 0.9f;
 			}
-			if (joyRight.active == isTrue && !stopMove)
+			if (joyRight.active && !stopMove)
 			{
 				jumpedgo = false;
 				if (!(Vector3.Distance(joyRight.transform.position, joyRight2.transform.position) >= 15) && !jumped)
@@ -174,12 +172,11 @@ public class Controllers : MonoBehaviour
 					jumpedgo = true;
 				}
 			}
-			else if (jumpedgo == isTrue)
+			else if (jumpedgo)
 			{
 				jumpedgo = false;
-				float y = 0.1f;
 				Vector3 position = this.transform.position;
-				position.y = y;
+				position.y = 0.1f;
 				this.transform.position = position;
 				((Rigidbody) this.GetComponent(typeof(Rigidbody))).velocity = ((Rigidbody) this.GetComponent(typeof(Rigidbody))).velocity * 0;
 				((Rigidbody) this.GetComponent(typeof(Rigidbody))).useGravity = true;
@@ -189,25 +186,22 @@ public class Controllers : MonoBehaviour
 			if (!(this.transform.position.y >= 0))
 			{
 				jumped = false;
-				int y = 0;
 				Vector3 position = this.transform.position;
-				position.y = y;
+				position.y = 0;
 				this.transform.position = position;
 				((Rigidbody) this.GetComponent(typeof(Rigidbody))).useGravity = false;
 				((Rigidbody) this.GetComponent(typeof(Rigidbody))).velocity = ((Rigidbody) this.GetComponent(typeof(Rigidbody))).velocity * 0;
 			}
 			if (!(xImp < 0))
 			{
-				int y = 1;
 				Vector3 localScale = character.transform.localScale;
-				localScale.x = y;
+				localScale.x = 1;
 				character.transform.localScale = localScale;
 			}
 			if (!(xImp >= 0))
 			{
-				int y = -1;
 				Vector3 localScale = character.transform.localScale;
-				localScale.x = y;
+				localScale.x = -1;
 				character.transform.localScale = localScale;
 			}
 			ax2 = 0;
@@ -233,25 +227,20 @@ public class Controllers : MonoBehaviour
 					GameObject newArrow = GameObject.Instantiate(w_arrow, hands.transform.position, hands.transform.rotation);
 					newArrow.transform.parent = hands.transform;
 					cur_ar = newArrow;
-					int arrowX = 1;
 					Vector3 arrowScale = cur_ar.transform.localScale;
-					arrowScale.x = arrowX;
+					arrowScale.x = 1;
 					cur_ar.transform.localScale = arrowScale;
 					Joy2One = 1;
 				}
-				int y = 1;
 				Vector3 localScale = head.transform.localScale;
-				localScale.x = y;
+				localScale.x = 1;
 				head.transform.localScale = localScale;
-				y = 0;
 				Vector3 localPosition = RayArrow.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = 0;
 				RayArrow.transform.localPosition = localPosition;
 				int dir = 1;
-				GameObject joyBase = null;
-				joyBase = GameObject.Find("JoystickBase2");
-				GameObject joyStick = null;
-				joyStick = GameObject.Find("Stick2");
+				GameObject joyBase = GameObject.Find("JoystickBase2");
+				GameObject joyStick = GameObject.Find("Stick2");
 				float dist = Vector3.Distance(joyBase.transform.position, joyStick.transform.position);
 				ArrowSet(dist);
 				Vector3 dir2 = joyBase.transform.position - joyStick.transform.position;
@@ -266,24 +255,20 @@ public class Controllers : MonoBehaviour
 				}
 				if (!(angle <= 90))
 				{
-					y = 1;
 					localScale = head.transform.localScale;
-					localScale.x = y;
+					localScale.x = 1;
 					head.transform.localScale = localScale;
-					y = -1;
 					localScale = head.transform.localScale;
-					localScale.y = y;
+					localScale.y = -1;
 					head.transform.localScale = localScale;
 				}
 				else
 				{
-					y = 1;
 					localScale = head.transform.localScale;
-					localScale.x = y;
+					localScale.x = 1;
 					head.transform.localScale = localScale;
-					y = 1;
 					localScale = head.transform.localScale;
-					localScale.y = y;
+					localScale.y = 1;
 					head.transform.localScale = localScale;
 				}
 				angle *= dir;
@@ -294,15 +279,13 @@ public class Controllers : MonoBehaviour
 				eulerAngles = head.transform.eulerAngles;
 				eulerAngles.z = z;
 				head.transform.eulerAngles = eulerAngles;
-				var limitedHeight = 0f;
 				if (!(dist <= LerpHeight))
 				{
 					dist = LerpHeight;
 				}
-				float iuse = 0.3f / LerpHeight * dist;
-				limitedHeight = -iuse;
+				float drawBack = 0.3f / LerpHeight * dist;
 				Vector3 localPosition1 = hands.transform.localPosition;
-				localPosition1.x = limitedHeight;
+				localPosition1.x = -drawBack;
 				hands.transform.localPosition = localPosition1;
 				float maxPower = LerpHeight / 100;
 				cur_power = dist * (0.21f / maxPower);
@@ -329,41 +312,34 @@ public class Controllers : MonoBehaviour
 					cur_ar = null;
 					timerAtkSpd = 0;
 				}
-				int y = 900;
 				Vector3 localPosition = RayArrow.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = 900;
 				RayArrow.transform.localPosition = localPosition;
-				y = 0;
 				Vector3 eulerAngles = head.transform.eulerAngles;
-				eulerAngles.z = y;
+				eulerAngles.z = 0;
 				head.transform.eulerAngles = eulerAngles;
-				y = 0;
 				eulerAngles = hand.transform.eulerAngles;
-				eulerAngles.z = y;
+				eulerAngles.z = 0;
 				hand.transform.eulerAngles = eulerAngles;
-				y = 1;
 				Vector3 localScale = head.transform.localScale;
-				localScale.y = y;
+				localScale.y = 1;
 				head.transform.localScale = localScale;
-				y = 0;
 				Vector3 localPosition1 = hands.transform.localPosition;
-				localPosition1.x = y;
+				localPosition1.x = 0;
 				hands.transform.localPosition = localPosition1;
 				ArrowBack();
 				Joy2One = 0;
 			}
 			if (!(timerAtkSpd <= AtkSpeed))
 			{
-				int y = 900;
 				Vector3 localPosition = Indicator.transform.parent.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = 900;
 				Indicator.transform.parent.transform.localPosition = localPosition;
 			}
 			else
 			{
-				int y = 0;
 				Vector3 localPosition = Indicator.transform.parent.transform.localPosition;
-				localPosition.y = y;
+				localPosition.y = 0;
 				Indicator.transform.parent.transform.localPosition = localPosition;
 				float f = 1 / AtkSpeed;
 				float timerF = f * timerAtkSpd;
@@ -378,16 +354,14 @@ public class Controllers : MonoBehaviour
 			this.transform.Translate(new Vector3(xImp, yImp, 0) * Speed * Time.deltaTime);
 		if (!(this.transform.position.x <= 38))
 		{
-			int y = 38;
 			Vector3 position = this.transform.position;
-			position.x = y;
+			position.x = 38;
 			this.transform.position = position;
 		}
 		if (!(this.transform.position.x >= -140))
 		{
-			int y = -140;
 			Vector3 position = this.transform.position;
-			position.x = y;
+			position.x = -140;
 			this.transform.position = position;
 		}
 	}
