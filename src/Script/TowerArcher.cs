@@ -42,9 +42,9 @@ public void Update () {
 
     enemy = systemgame.GetComponent<SystemGame>().FirstGo;
     
-float pos;
-if (enemy) pos = enemy.transform.position.x;
-else pos = -999;
+float enemyX;
+if (enemy) enemyX = enemy.transform.position.x;
+else enemyX = -999;
 
 
 
@@ -64,13 +64,13 @@ if (timerAtk > AtkSpeed)
 		
    
 	float RandomPower = Random.Range(0.6f, 1.0f);
-	float distance = (transform.position.x) - pos;
+	float distance = (transform.position.x) - enemyX;
 	float finalForce = (21 * RandomPower);
 
 	float angle = 190 - (distance * 0.27f) - (50-(RandomPower*50)) + Random.Range(-5, 15);
-	var aa = go.transform.eulerAngles;
-	aa.z = angle;
-	go.transform.eulerAngles = aa;
+	var arrowAngles = go.transform.eulerAngles;
+	arrowAngles.z = angle;
+	go.transform.eulerAngles = arrowAngles;
 
 		float DMG = (dmg/21*finalForce);
 		
@@ -100,12 +100,12 @@ GameObject.Find("cannon_shot").GetComponent<AudioSource>().Play();
 }
 
 
-if (transform.position.x - pos < 10) {
+if (transform.position.x - enemyX < 10) {
 Move = 1;
 timerMoveDist = Random.Range(0.5f, 2f);
 }
 
-if (transform.position.x - pos > 65) {
+if (transform.position.x - enemyX > 65) {
 Move = -1;
 timerMoveDist = Random.Range(0.5f, 2f);
 }

@@ -28,8 +28,8 @@ public class BotFriend : MonoBehaviour
 	{
 		HeroName.transform.position = transform.position + new Vector3(0, 5, 0);
 		enemy = (systemgame.GetComponent(typeof(SystemGame)) as SystemGame).FirstGo;
-		float tenX;
-		if (enemy)tenX = enemy.transform.position.x; else tenX = -999;
+		float enemyX;
+		if (enemy)enemyX = enemy.transform.position.x; else enemyX = -999;
 		timerMove -=  Time.deltaTime;
 		timerMoveDist -=  Time.deltaTime;
 		if (timerMove < 0){
@@ -62,28 +62,28 @@ public class BotFriend : MonoBehaviour
 			Vector3 atkScale = transform.localScale;
 			atkScale.x = -1;
 			transform.localScale = atkScale;
-			GameObject button1 = GameObject.Instantiate(w_arrow, transform.position+new Vector3(0,1.2f,0), w_arrow.transform.rotation);
-            GameObject.Destroy(button1.gameObject, 8);
-			button1.transform.localScale = new Vector3(1,1,1);
+			GameObject arrow = GameObject.Instantiate(w_arrow, transform.position+new Vector3(0,1.2f,0), w_arrow.transform.rotation);
+            GameObject.Destroy(arrow.gameObject, 8);
+			arrow.transform.localScale = new Vector3(1,1,1);
 			float forcearrow = Random.Range(0.6f,1);
-			float disterror = transform.position.x - tenX;
-			float veleimp = 21*forcearrow;
-			float angle = 175-disterror*0.27f-((50-forcearrow*50))+Random.Range(-5,15);
-			Vector3 arrowAngles = button1.transform.eulerAngles;
+			float distance = transform.position.x - enemyX;
+			float force = 21*forcearrow;
+			float angle = 175-distance*0.27f-((50-forcearrow*50))+Random.Range(-5,15);
+			Vector3 arrowAngles = arrow.transform.eulerAngles;
 			arrowAngles.z = angle;
-			button1.transform.eulerAngles = arrowAngles;
-			float added = dmg/21*veleimp;
-			if (added<0)added*=-1;
-			(button1.GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = true;
-			button1.AddComponent(typeof(Arrow));
-			button1.BroadcastMessage("SetDmg",added);
+			arrow.transform.eulerAngles = arrowAngles;
+			float arrowDmg = dmg/21*force;
+			if (arrowDmg<0)arrowDmg*=-1;
+			(arrow.GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = true;
+			arrow.AddComponent(typeof(Arrow));
+			arrow.BroadcastMessage("SetDmg",arrowDmg);
             GameObject.Find("arrow_fly").GetComponent<AudioSource>().Play();
-			(button1.GetComponent(typeof(Rigidbody)) as Rigidbody).AddForce(button1.transform.TransformDirection(Vector3.right) * veleimp, ForceMode.Impulse);
+			(arrow.GetComponent(typeof(Rigidbody)) as Rigidbody).AddForce(arrow.transform.TransformDirection(Vector3.right) * force, ForceMode.Impulse);
 			timerAtk = 0 + Random.Range(-0.5f,0.5f);}
 			
 			
-		if (transform.position.x-tenX < 10){Move = 1; timerMoveDist = Random.Range(0.5f, 2);}
-		if (transform.position.x-tenX > 65){Move = -1; timerMoveDist = Random.Range(0.5f, 2);}
+		if (transform.position.x-enemyX < 10){Move = 1; timerMoveDist = Random.Range(0.5f, 2);}
+		if (transform.position.x-enemyX > 65){Move = -1; timerMoveDist = Random.Range(0.5f, 2);}
 		if (Move!=0) transform.Translate(Vector3.right * Speed * Time.deltaTime * Move);
 		if (Move == 1){ Vector3 rightScale = transform.localScale; rightScale.x = 1; transform.localScale = rightScale;}else{Vector3 leftScale = transform.localScale; leftScale.x = -1; transform.localScale = leftScale;}
 		if (Move == 0) character.GetComponent<Animator>().SetBool("Run", false); else character.GetComponent<Animator>().SetBool("Run", true);
