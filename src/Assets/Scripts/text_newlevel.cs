@@ -24,7 +24,7 @@ public class text_newlevel : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		if(transform.localPosition.x < 15) Move();
+		if(transform.localPosition.x < b) Move();
 	}
 
 	public virtual void Move () {
