@@ -27,16 +27,16 @@ public class Enemy : MonoBehaviour
 	{
 		stanned -= Time.deltaTime;
 		timer += Time.deltaTime;
-		if (!(timer <= 0.5f))
+		if (timer > 0.5f)
 		{
 			timer = 0;
 			systemgame.BroadcastMessage("CheckFirst", this.gameObject);
 		}
-		if (!(stanned >= 0) && !stopMove)
+		if (stanned < 0 && !stopMove)
 		{
 			this.transform.Translate(Vector3.right * Time.deltaTime * speed);
 		}
-		if (!(hp > 0))
+		if (hp <= 0)
 		{
 			if (!lord)
 			{
@@ -68,5 +68,4 @@ public class Enemy : MonoBehaviour
 	{
 		systemgame = GameObject.Find("_GameSystem");
 	}
-	public Enemy() {}
 }

@@ -61,5 +61,4 @@ public class EnemySprite : MonoBehaviour
 	public virtual void Main()
 	{
 	}
-	public EnemySprite() {}
 }

@@ -498,5 +498,4 @@ public class Controllers : MonoBehaviour
 	public virtual void Main()
 	{
 	}
-	public Controllers() {}
 }
